@@ -180,6 +180,7 @@ public class GameController : MonoBehaviour {
         // Scale is forced back to 1, undoing any earlier resize of the object.
         he.transform.localScale = new Vector3(1f, 1f, 1f);
 		he.GetComponent<Monster1>().isGameStart = true;
+		he.GetComponent<Monster1>().mt = MonsterType.Poison;
 		he.tag = "Monster";
 		
 		
@@ -237,7 +238,7 @@ public class GameController : MonoBehaviour {
 			}
 			else
 			{
-				divide.mt = MonsterType.Commen;
+				divide.mt = MonsterType.Normal;
 				mo.GetComponent<tk2dSprite>().SetSprite("Monster1");
 				// A divide monster splits: it turns into a common monster and a new common monster
 				// is spawned under the Monsters object.
@@ -267,7 +268,7 @@ public class GameController : MonoBehaviour {
 	{
 			// Same split as in MonsterDie, with the new monster placed on the divide monster's
 			// position.
-			divide.mt = MonsterType.Commen;
+			divide.mt = MonsterType.Normal;
 				divide.GetComponent<tk2dSprite>().SetSprite("Monster1");
 				Transform m = (Transform)(Instantiate(com_Monster));
 				m.transform.position = divide.transform.position;

@@ -167,6 +167,7 @@ public class SelectLevelBtControl : MonoBehaviour
 								//显示背景图。
 								backGround.SetSprite (16);
 								//注册关数按钮触发事件。
+								levels [i].OnClickUIItem -= LevelOnClick;
 								levels [i].OnClickUIItem += LevelOnClick;
 								//显示星星样小图片。
 								star.gameObject.SetActive (true);

@@ -1,0 +1,6 @@
+public enum ArticleType
+{
+	Normal,
+	Trap,
+	Bomb
+}
