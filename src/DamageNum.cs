@@ -8,7 +8,7 @@ public class DamageNum : MonoBehaviour
 		//精灵组件。
 		private tk2dSprite sp;
 
-		void Start ()
+		void OnEnable ()
 		{
 				//获取精灵组件。
 				sp = GetComponent<tk2dSprite> ();

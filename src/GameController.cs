@@ -631,6 +631,7 @@ public class GameController : MonoBehaviour {
 			"scale",new Vector3(1.3f,1.3f,1f),
 			"time",0.8f,
 			"delay",1.8f,
+			"oncomplete","StarMusic",
 			"oncompletetarget",gameObject));
 		}
 		if(i==1)

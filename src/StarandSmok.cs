@@ -11,7 +11,7 @@ public class StarandSmok : MonoBehaviour
 		//星星旋转的角度。
 		private Vector3 angle;
 
-		void Start ()
+		void OnEnable ()
 		{
 				//获取精灵组件。
 				sp = GetComponent<tk2dSprite> ();
