@@ -552,7 +552,7 @@ public class GameController : MonoBehaviour {
 	
 	/// <summary>
 	/// Stars start 0.8 s apart (1, 1.8, 2.6 s); each spins -1080 degrees, three full turns, in 0.6
-	/// s while growing over 0.8 s. StarMusic plays the ding when a rotation with an oncomplete
+	/// s while growing over 0.8 s. StarMusic plays the ding when a tween with an oncomplete
 	/// finishes.
 	/// </summary>
 	void CommonGetStar(int i)

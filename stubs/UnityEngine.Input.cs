@@ -137,7 +137,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 	}
 
@@ -164,7 +163,6 @@ namespace UnityEngine
 					found = true;
 					hitInfo.collider = box;
 					hitInfo.distance = d;
-					hitInfo.point = new Vector3(ray.origin.x, ray.origin.y, c.z - half.z);
 				}
 			}
 			return found;
