@@ -436,7 +436,7 @@ namespace UnityEngine
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Routine> routines = new List<Routine>();
-		static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 		static bool loading;
 
 		public static IEnumerable<GameObject> Objects
@@ -622,7 +622,7 @@ namespace UnityEngine
 		internal static void Call(MonoBehaviour b, string message)
 		{
 			MethodInfo m;
-			string key = b.GetType().FullName + "." + message;
+			var key = (b.GetType(), message);
 			if (!messages.TryGetValue(key, out m)) {
 				messages[key] = m = Method(b.GetType(), message, null);
 			}
