@@ -27,6 +27,7 @@ public class ButtonControl : MonoBehaviour
 		GameController.instance.passLevelPanel.gameObject.SetActive (false);
 		GameController.instance.miniGamePa_Panel.gameObject.SetActive (false);
 		GameController.instance.restartNum = 0;
+		Time.timeScale = 1;
 		levelSelectPanel.SetActive (true);
 		GetComponent<SelectLevelBtControl> ().HandleLevelNumBt ();
 	}

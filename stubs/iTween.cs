@@ -60,9 +60,13 @@ public class iTween : MonoBehaviour
 		tween.relative = true;
 	}
 
-	// Shakes by up to the amount, less as time runs out, and ends where it started.
+	// Shakes by up to the amount, less as time runs out, and ends where it started; a second shake
+	// while one runs is dropped.
 	public static void ShakePosition(GameObject target, Hashtable args)
 	{
+		if (Array.Exists(target.GetComponents<iTween>(), running => running.shake)) {
+			return;
+		}
 		Transform t = target.transform;
 		iTween tween = Launch(target, args, () => t.position, v => t.position = v);
 		tween.amount = (Vector3)args["amount"];

@@ -93,7 +93,7 @@ public class LevelSelectTests : GameTest
 	}
 
 	[Fact]
-	public void PauseHoldsTheCircleAndTheMiniGameClockUntilResume()
+	public void PauseHoldsTheCircleAndTheMiniGameClockUntilResumeOrBack()
 	{
 		Start(true);
 		Play(1);
@@ -102,9 +102,11 @@ public class LevelSelectTests : GameTest
 		float turn = Find("Circle").transform.eulerAngles.z;
 		Do("frames 60");
 		Assert.Equal(turn, Find("Circle").transform.eulerAngles.z);
-		Do("send SelectLevel Resume", "send SelectLevel BackToLevelSelect");
+		Do("send SelectLevel BackToLevelSelect");
 		Play(9);
-		Do("frames 60", "send SelectLevel Pause", "frames 60");
+		Do("frames 60");
+		Assert.NotEqual("40.0", Text("Time"));
+		Do("send SelectLevel Pause", "frames 60");
 		string clock = Text("Time");
 		Do("frames 120");
 		Assert.Equal(clock, Text("Time"));
