@@ -48,6 +48,10 @@ public static class Scene
 		}
 		Engine.Load();
 		Engine.Frame();
+		// Unity tells the scripts once at launch that the app is not paused.
+		foreach (GameObject go in Engine.Objects) {
+			go.SendMessage("OnApplicationPause", false, SendMessageOptions.DontRequireReceiver);
+		}
 	}
 
 	static void BuildGameController()

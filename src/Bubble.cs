@@ -4,7 +4,7 @@ public class Bubble : MonoBehaviour
 	Transform self;
 	tk2dSprite selfSprit;
 	Vector3[] ipth;
-	void Start()
+	void OnEnable()
 	{
 		selfSprit=GetComponent<tk2dSprite>();
 		self=transform;

@@ -47,10 +47,11 @@ public class DamageEffect : MonoBehaviour
 		{
 			//从池中取出伤害图片。	
 			damageTemp=miniGameDamage.Spawn(position);
-			// A value of -1 shows the level 9 lose sprite; any other value keeps the pooled sprite
-			// unchanged.
+			// A value of -1 shows the level 9 lose sprite; any other value shows the prefab's sprite.
 			if(num==-1){
 				damageTemp.GetComponent<tk2dSprite>().SetSprite("Level9LoseScore");
+			}else{
+				damageTemp.GetComponent<tk2dSprite>().SetSprite(miniGameDamage.GetComponent<tk2dSprite>().spriteId);
 			}
 			//显示伤害特效。
 			ShowDamage ();

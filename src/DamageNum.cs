@@ -12,6 +12,8 @@ public class DamageNum : MonoBehaviour
 		{
 				//获取精灵组件。
 				sp = GetComponent<tk2dSprite> ();
+				// A copy taken again from the pool comes back faded; show it whole.
+				sp.color = new Color (sp.color.r, sp.color.g, sp.color.b, 1);
 				//初始化每次减少的透明度。
 				c = new Color (0, 0, 0, 0.1f);
 				//向上移动。

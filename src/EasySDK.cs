@@ -88,14 +88,14 @@ public class EasySDK : MonoBehaviour {
 		SSWPlatform.InitSSWADS(sswAppId);
 	}
 
-	void OnApplicationPause(){ 
-		// Each call alternates the report between pause and resume, starting with pause.
+	void OnApplicationPause(bool pauseStatus){ 
+		// Unity reports false once at launch, then true on each pause and false on each resume.
+		isPause = pauseStatus;
 		if (isPause) {
 			UmengController.onPause();
 		} else {
 			UmengController.onResume(umengAppKey, UmengController.channel);
 		}
-		isPause = !isPause;
 	}
 	
 	void OnApplicationQuit(){ 

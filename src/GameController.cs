@@ -77,6 +77,8 @@ public class GameController : MonoBehaviour {
 		GameEventManager.GameStart -= GameStart;
 		GameEventManager.GameOver -= GameOver;
 		GameEventManager.LevelPass -= LevelPass;
+		GameEventManager.GamePause -= GamePause;
+		GameEventManager.GameResume -= GameResume;
 	}
 	
 	void GamePause()

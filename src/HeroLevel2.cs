@@ -31,6 +31,7 @@ public class HeroLevel2:MonoBehaviour
 		
 		protectedSize=new Vector3(0.6f,0.6f,0);
 		reduceSize=new Vector3(0.1f,0.1f,0);
+		can=true;
 		if (hp==0)
 		{
 			hp=1;

@@ -7,7 +7,6 @@ public class Level1Control : MonoBehaviour {
 
 	void OnEnable()
 	{
-		// Handlers are never removed, since OnDisable is empty.
 		GameEventManager.GameStart += GameStart;
 		GameEventManager.GameOver += GameOver;
 		GameEventManager.LevelPass += LevelPass;
@@ -17,6 +16,11 @@ public class Level1Control : MonoBehaviour {
 	
 	void OnDisable()
 	{
+		GameEventManager.GameStart -= GameStart;
+		GameEventManager.GameOver -= GameOver;
+		GameEventManager.LevelPass -= LevelPass;
+		GameEventManager.GamePause -= GamePause;
+		GameEventManager.GameResume -= GameResume;
 	}
 	
 	void GameStart()

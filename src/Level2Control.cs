@@ -73,6 +73,8 @@ public class Level2Control : MonoBehaviour {
 				// dragging keeps the same fish.
 				if(hero == null || hero.tag != "Hero1") {
 					hpAddSpeed = 6;
+					// Rescans first: a monster killed by a trap becomes a fish without a rescan.
+					FindAllHero ();
 					hero = FindHeroCloseToMouse(heros, Input.mousePosition);
 				}
 				herosprite = hero.GetComponent<tk2dSprite>();

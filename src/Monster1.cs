@@ -43,6 +43,8 @@ public class Monster1:MonoBehaviour
 		protectedSize=new Vector3(0.6f,0.6f,1);
 		reduceSize=new Vector3(0.1f,0.1f,0);
 		passLevel=false;
+		// CanUseArticle stops when the monster is disabled, so a pooled monster starts able again.
+		can=true;
 		
 		// A monster with no hp set starts with 1, so a single trap hit (-3) takes it to zero or
 		// below.

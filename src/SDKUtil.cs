@@ -15,11 +15,12 @@ public class SDKUtil {
 		saveFile(path, readAndriodFile(path, umengAppKey, weixinAppId, weixinAppSecret, qqAppId, qqAppSecret, orientationStr));
 		if (shareimg != null) {
 			string sharepath = Application.dataPath + "/Plugins/Android/res/drawable-ldpi/shareimg.jpg";
-			BinaryWriter bw = new BinaryWriter(new FileStream(sharepath,FileMode.Create));   
-			// EncodeToPNG needs a readable texture, as the error message below says.
-			bw.Write(shareimg.EncodeToPNG());   
-			bw.Flush();   
-			bw.Close();   
+			using(BinaryWriter bw = new BinaryWriter(new FileStream(sharepath,FileMode.Create))){   
+				// EncodeToPNG needs a readable texture, as the error message below says.
+				bw.Write(shareimg.EncodeToPNG());   
+				bw.Flush();   
+				bw.Close();   
+			}
 			Debug.Log("commit succuss");
 		} else {
 			Debug.LogError("请先把要分享的图片设置成readable，然后拖到EasySDK的shareimg");

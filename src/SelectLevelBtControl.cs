@@ -61,7 +61,9 @@ public class SelectLevelBtControl : MonoBehaviour
 
 		private void OnDisable()
 		{
-	
+				GameEventManager.GameStart -= GameStart;
+				GameEventManager.GameOver -= GameOver;
+				GameEventManager.LevelPass -= LevelPass;
 		}
 	
 

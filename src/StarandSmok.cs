@@ -15,6 +15,8 @@ public class StarandSmok : MonoBehaviour
 		{
 				//获取精灵组件。
 				sp = GetComponent<tk2dSprite> ();
+				// A copy taken again from the pool comes back faded; show it whole.
+				sp.color = new Color (sp.color.r, sp.color.g, sp.color.b, 1);
 				//开始倒数。
 				StartCoroutine ("KillTime");
 				//每次减少的透明度。

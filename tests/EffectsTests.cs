@@ -28,8 +28,11 @@ public class EffectsTests : GameTest
 		Assert.False(number.activeSelf);
 		Do("touch Fish1 Trap/Circle");
 		Assert.True(number.activeSelf);
+		Assert.Equal(1f, number.GetComponent<tk2dSprite>().color.a);
 		Do("frames 20");
 		Assert.False(number.activeSelf);
+		Do("send ExplodeEffect CreateSmoke 0,0", "frames 20", "send ExplodeEffect CreateSmoke 0,0");
+		Assert.All(Engine.Objects.Where(go => go.name == "Smoke(Clone)"), go => Assert.Equal(1f, go.GetComponent<tk2dSprite>().color.a));
 		Do("send ExplodeEffect Vectory", "frames 130");
 		Assert.Equal(3, Engine.Objects.Count(go => go.name == "Star1(Clone)"));
 		Assert.Equal(2, Engine.Objects.Count(go => go.name == "Star2(Clone)"));

@@ -35,6 +35,9 @@ public class PlayTests : GameTest
 		Assert.Equal("SuperFish1", Sprite("Fish1"));
 		Do("press 120 480", "frames 35", "release");
 		Assert.Equal(9, Hp("Fish1"));
+		Do("tap 320 480", "touch Monster1 Trap/Circle", "press 170 680", "frames 35", "release");
+		Assert.Equal(9, Hp("Fish1"));
+		Assert.Equal(5, Hp("Monster1"));
 	}
 
 	[Fact]

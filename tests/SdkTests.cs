@@ -29,7 +29,7 @@ public class SdkTests : GameTest
 		Assert.Equal(1, Count("android: currentActivity.ShowFeedback()"));
 		Assert.Equal(1, Count("android: currentActivity.exitSSW()"));
 		Assert.Equal(1, Count("android: com.umeng.analytics.game.UMGameAgent.onPause(currentActivity)"));
-		Assert.Equal(2, Count("android: com.umeng.analytics.game.UMGameAgent.onResume(currentActivity, YOUR_UMENG_APP_KEY, mumayi)"));
+		Assert.Equal(3, Count("android: com.umeng.analytics.game.UMGameAgent.onResume(currentActivity, YOUR_UMENG_APP_KEY, mumayi)"));
 		Assert.Equal(1, Count("android: com.umeng.analytics.game.UMGameAgent.onKillProcess(currentActivity)"));
 		SSWPlatform.ReportScore("12");
 		SSWPlatform.ShowRank(true, "week");
