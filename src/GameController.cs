@@ -109,6 +109,8 @@ public class GameController : MonoBehaviour {
 	{
 		
 		//what happens when gameover
+		// No stars for a lost level: SelectLevelBtControl's GameOver, run after this, saves starNum.
+		starNum = 0;
 		gameOverPanel.gameObject.SetActive(true);
 		StopCoroutine("PlayInGameMusic");
 	}

@@ -46,6 +46,8 @@ public class LevelSelectTests : GameTest
 		Assert.Equal("OpenButton", Sprite("Level2Button/Background"));
 		Do("click Level2Button");
 		Assert.NotNull(Find("Level2(Clone)"));
+		Do("click Level\\u001CStartButton", "hit Fish1 Monster2", "hit Fish2 Monster2", "frames 1", "send SelectLevel BackToLevelSelect");
+		Assert.Equal("OpenButton", Sprite("Level2Button/Background"));
 	}
 
 	[Fact]
