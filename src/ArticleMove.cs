@@ -27,13 +27,13 @@ public class ArticleMove:MonoBehaviour {
 		GameEventManager.LevelPass += LevelPass;
 		// Each value is 1 or -1, so the start force is one of four diagonals, e.g. (8000, -8000),
 		// and the spin direction is random.
-		float x = RandomNum();
-		float y = RandomNum();
-		float z = RandomNum();
+		float rotateNum = RandomNum();
+		float fx = RandomNum();
+		float fy = RandomNum();
 		// Mass follows the x scale, so larger items move slower under the same force.
 		rigidbody2D.mass = transform.localScale.x * 1;
-		force = new Vector2(y * forceFactor, z * forceFactor);
-		rotateDirect = new Vector3(0, 0, x);
+		force = new Vector2(fx * forceFactor, fy * forceFactor);
+		rotateDirect = new Vector3(0, 0, rotateNum);
 	}
 
 	void OnDisable(){
@@ -72,7 +72,7 @@ public class ArticleMove:MonoBehaviour {
 
     void Update() {
 		if (isGameStart) {
-			// Spins at 50 degrees per second in the sign of x.
+			// Spins at 50 degrees per second in the sign of rotateNum.
 			transform.Rotate(rotateDirect * Time.deltaTime * 50);
 			SpeedControl();
 		}
@@ -109,7 +109,7 @@ public class ArticleMove:MonoBehaviour {
 		}
 		if (other.gameObject.tag == "Monster") {
 			// Only the first contact point places the star.
-			cs.CreatStar((Vector2)other.contacts[0].point);
+			cs.CreatStar(other.contacts[0].point);
 		}
 	}
 
@@ -118,9 +118,9 @@ public class ArticleMove:MonoBehaviour {
 		if (gameObject.rigidbody2D.velocity.x == 0) {
 			// A body at a full stop gets a new random diagonal push of 8000 per axis.
 			if (gameObject.rigidbody2D.velocity.y == 0) {
-				float x = RandomNum();
-				float z = RandomNum();
-				gameObject.rigidbody2D.AddForce(new Vector2(x * forceFactor, z * forceFactor));
+				float fx = RandomNum();
+				float fy = RandomNum();
+				gameObject.rigidbody2D.AddForce(new Vector2(fx * forceFactor, fy * forceFactor));
 			}
 		}
 		// Each axis is clamped on its own, so diagonal speed can reach about 141.
@@ -143,7 +143,7 @@ public class ArticleMove:MonoBehaviour {
 	/// quadrant, each with doubled start force; zero counts as positive.
 	/// </summary>
 	void CollideRebound(Vector2 temp, Collision2D other){
-		Vector2 selfVolecity = other.gameObject.rigidbody2D.velocity;
+		Vector2 otherVelocity = other.gameObject.rigidbody2D.velocity;
 		if (temp.x >= 0 && temp.y >= 0) {
 			gameObject.rigidbody2D.AddForce(new Vector2(-Mathf.Abs(force.x) * 2, -Mathf.Abs(force.y) * 2));
 		} else if (temp.x >= 0 && temp.y < 0) {
@@ -154,13 +154,13 @@ public class ArticleMove:MonoBehaviour {
 			gameObject.rigidbody2D.AddForce(new Vector2(Mathf.Abs(force.x * 2), Mathf.Abs(force.y * 2)));
 		}
 
-		if (selfVolecity.x >= 0 && selfVolecity.y >= 0) {
+		if (otherVelocity.x >= 0 && otherVelocity.y >= 0) {
 			other.gameObject.rigidbody2D.AddForce(new Vector2(-Mathf.Abs(force.x * 2), -Mathf.Abs(force.y * 2)));
-		} else if (selfVolecity.x >= 0 && selfVolecity.y < 0) {
+		} else if (otherVelocity.x >= 0 && otherVelocity.y < 0) {
 			other.gameObject.rigidbody2D.AddForce(new Vector2(-Mathf.Abs(force.x * 2), Mathf.Abs(force.y * 2)));
-		} else if (selfVolecity.x < 0 && selfVolecity.y >= 0) {
+		} else if (otherVelocity.x < 0 && otherVelocity.y >= 0) {
 			other.gameObject.rigidbody2D.AddForce(new Vector2(Mathf.Abs(force.x * 2), -Mathf.Abs(force.y * 2)));
-		} else if (selfVolecity.x < 0 && selfVolecity.y < 0) {
+		} else if (otherVelocity.x < 0 && otherVelocity.y < 0) {
 			other.gameObject.rigidbody2D.AddForce(new Vector2(Mathf.Abs(force.x * 2), Mathf.Abs(force.y * 2)));
 		}
 	}
