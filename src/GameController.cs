@@ -54,7 +54,7 @@ public class GameController : MonoBehaviour {
 	/// Last trap that converted a hero or monster; HeroDie and MonsterDie share it, so a second hit
 	/// from the same trap in a row is ignored until some other trap fires.
 	/// </summary>
-	private Collider2D temp;
+	private Collider2D lastTrap;
 	
 	void Start () {
 		EasySDK.CallInitAds(0);
@@ -202,9 +202,9 @@ public class GameController : MonoBehaviour {
 	{
 		// Same trap as the previous call means no conversion, but the hero list below is still
 		// refreshed.
-		if(temp!=trap)
+		if(lastTrap!=trap)
 		{
-			temp = trap;
+			lastTrap = trap;
 			he.GetComponent<tk2dSprite>().SetSprite("Monster1");
 			Destroy(he.GetComponent<HeroLevel2>());
 			Destroy(he.GetComponent<Collider2D>());
@@ -223,9 +223,9 @@ public class GameController : MonoBehaviour {
 	{
 		// Shares the last-trap guard with HeroDie, so a trap that just converted a hero will not
 		// convert a monster straight after.
-		if(temp!=trap)
+		if(lastTrap!=trap)
 		{
-			temp = trap;
+			lastTrap = trap;
 
 			Monster1 divide = mo.GetComponent<Monster1>();
 			
@@ -404,8 +404,7 @@ public class GameController : MonoBehaviour {
 	{
 		// FindGameObjectsWithTag only returns active objects, so inactive monsters are not
 		// counted.
-		int m = GameObject.FindGameObjectsWithTag("Monster").Length;
-		return m;
+		return GameObject.FindGameObjectsWithTag("Monster").Length;
 	}
 	void GetStar()
 	{

@@ -8,7 +8,7 @@ using System.Collections;
 public class Level2Control : MonoBehaviour {
 	
 	private bool isGameStart = false;
-	private bool heroisPasslevel = false;
+	private bool isGameOverTriggered = false;
 	private bool heroIsChosed = false;
 	private bool heroIsPoison = false;
 	private tk2dSprite herosprite;
@@ -56,10 +56,10 @@ public class Level2Control : MonoBehaviour {
 	}
 
 	void Update () {
-		// heroisPasslevel is never reset here, so game over fires at most once for the life of
+		// isGameOverTriggered is never reset here, so game over fires at most once for the life of
 		// this component.
-		if (heros.Length == 0 && !heroisPasslevel) {
-			heroisPasslevel = true;
+		if (heros.Length == 0 && !isGameOverTriggered) {
+			isGameOverTriggered = true;
 			GameEventManager.TriggerGameOver();
 		}
 
@@ -223,8 +223,7 @@ public class Level2Control : MonoBehaviour {
 	}
 
 	public void KillAllMonster () {
-		int num = GameController.instance.FindAllMonsters();
-		if (num == 0) {
+		if (GameController.instance.FindAllMonsters() == 0) {
 			GameEventManager.TriggerLevelPass();
 		}
 	}
@@ -236,14 +235,14 @@ public class Level2Control : MonoBehaviour {
 	private Transform FindHeroCloseToMouse(Transform[] he, Vector3 mousePosition) {
 		mousePosition = Camera.main.ScreenToWorldPoint(mousePosition);
 		Transform h = he[0];
-		float tempDistan = ((mousePosition.x - he[0].transform.position.x) * (mousePosition.x - he[0].transform.position.x)) + 
+		float minDistance = ((mousePosition.x - he[0].transform.position.x) * (mousePosition.x - he[0].transform.position.x)) + 
 			((mousePosition.y - he[0].transform.position.y) * (mousePosition.y - he[0].transform.position.y));
 		for(int i = 1; i < he.Length; i++) {
-			float tempDist = ((mousePosition.x - he[i].transform.position.x) * (mousePosition.x - he[i].transform.position.x)) + 
+			float distance = ((mousePosition.x - he[i].transform.position.x) * (mousePosition.x - he[i].transform.position.x)) + 
 				((mousePosition.y - he[i].transform.position.y) * (mousePosition.y - he[i].transform.position.y));  
-			if (tempDistan > tempDist) {
+			if (minDistance > distance) {
 				h = he[i];
-				tempDistan = tempDist;
+				minDistance = distance;
 			}
 		}
 		return h;
