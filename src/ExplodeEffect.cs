@@ -117,11 +117,11 @@ public class ExplodeEffect : MonoBehaviour {
 						float y=Random.Range(-200,200);
 						Vector3 temp=new Vector3(x,y,-2.1f);
 						//生成五个星星，位置都是随机的
-						stars[0] = star1.Spawn((temp));
-						stars[1] = star2.Spawn((temp));
-						stars[2] = star1.Spawn((temp));
-						stars[3] = star2.Spawn((temp));
-						stars[4] = star1.Spawn((temp));
+						stars[0] = star1.Spawn(temp);
+						stars[1] = star2.Spawn(temp);
+						stars[2] = star1.Spawn(temp);
+						stars[3] = star2.Spawn(temp);
+						stars[4] = star1.Spawn(temp);
 						ShowStars ();
 						// Each loop spawns five new stars every 0.5 s until the coroutine is
 						// stopped; the array holds only the latest batch.

@@ -234,9 +234,9 @@ public class MiniGameControl : MonoBehaviour {
 			gametime = Time.time - t + temptime;
 		}
 		if (iskeeptime) {
-			time.text = string.Empty + (40 - gametime).ToString ("0.0");
+			time.text = (40 - gametime).ToString ("0.0");
 		}else {
-			time.text = string.Empty + (40.0).ToString ("0.0");
+			time.text = (40.0).ToString ("0.0");
 		}
 	}
 	/// <summary>

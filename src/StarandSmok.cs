@@ -33,7 +33,7 @@ public class StarandSmok : MonoBehaviour
 						sp.color -= c;
 				}
 				//图片逆时针旋转
-				transform.transform.Rotate (angle);
+				transform.Rotate (angle);
 		}
 	
 		//吧图片放入池中
